@@ -36,3 +36,17 @@ public enum Team
 	Player,
 	Monster
 };
+
+public enum AnimMoodState
+{
+	calm,
+	medium
+};
+
+/// <summary>
+/// BombLauncher's getWeaponState values, in the order of its LauncherState.
+/// </summary>
+public static class WeaponState
+{
+	public const int Firing = 2;
+};
