@@ -83,6 +83,7 @@ public class JobTests : Play
 		Assert.InRange(At("laser end").x, -4f, -1f);
 		Frames(1);
 		Assert.False(Find<Renderer>("laser end").enabled);
+		Assert.False(Find<Light>("laser light").enabled);
 		Assert.False(GameManager.Singleton().laserPointerStatus.isOn);
 	}
 	
@@ -143,6 +144,9 @@ public class JobTests : Play
 		Assert.Equal(3, Parameter("turret", "Direction"));
 		Vector3 flight = Find<Rigidbody>("bomb(Clone)").velocity;
 		Assert.True(flight.x < 0f && flight.z > 0f && flight.y > 0f);
+		// The bomb's overlap and its check of the player's published position each take a heart.
+		Assert.True(Until(() => Find<Damageable>("player").Health() < 3));
+		Assert.Equal(1, Find<Damageable>("player").Health());
 	}
 	
 	[Fact]
@@ -253,6 +257,7 @@ public class JobTests : Play
 		Assert.InRange(GameObject.Find("spinner").transform.eulerAngles.y, 40f, 50f);
 		Assert.True(lifted.transform.position.y > 1f);
 		Assert.True(frozen.isKinematic);
+		Assert.Equal(Vector3.zero, frozen.velocity);
 		Vector3 stopped = frozen.transform.position;
 		Assert.NotNull(GameObject.Find("hit(Clone)"));
 		Frames(30);
