@@ -159,7 +159,7 @@ public static class Levels
 		return sounds;
 	}
 	
-	private static BombLauncher Launcher(GameObject aHolder)
+	public static BombLauncher Launcher(GameObject aHolder)
 	{
 		GameObject bomb = Prefab(Box("bomb", Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f), false));
 		bomb.AddComponent<Rigidbody>().drag = 1f;
@@ -176,7 +176,7 @@ public static class Levels
 		return launcher;
 	}
 	
-	private static GameObject Effect(string aName)
+	public static GameObject Effect(string aName)
 	{
 		GameObject effect = Prefab(Thing(aName, Vector3.zero));
 		effect.AddComponent<ParticleSystem>();

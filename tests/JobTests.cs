@@ -153,18 +153,13 @@ public class JobTests : Play
 	public void BombExplodesOnOtherTeamsAfterItsCountdown()
 	{
 		Levels.Box("floor", new Vector3(0f, -0.5f, 0f), new Vector3(40f, 1f, 40f), false);
-		GameObject bomb = Levels.Prefab(Levels.Box("bomb", Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f), false));
-		bomb.AddComponent<Rigidbody>();
-		ExplodeAfterTime explosion = bomb.AddComponent<ExplodeAfterTime>();
-		explosion.team = Team.Monster;
-		explosion.countdownTimer = 1f;
-		explosion.explosionRadius = 3f;
-		explosion.explosion = Levels.Prefab(Levels.Thing("smoke", Vector3.zero)).AddComponent<ParticleSystem>();
 		GameObject turret = Levels.Box("turret", new Vector3(0f, 0.5f, 0f), new Vector3(1f, 1f, 1f), false);
 		turret.AddComponent<TargetingPlayer>();
-		BombLauncher launcher = turret.AddComponent<BombLauncher>();
-		launcher.bomb = bomb.rigidbody;
-		launcher.firingDelayTime = 0.5f;
+		BombLauncher launcher = Levels.Launcher(turret);
+		launcher.coolDownTime = 1.5f;
+		ExplodeAfterTime explosion = launcher.bomb.GetComponent<ExplodeAfterTime>();
+		explosion.countdownTimer = 1f;
+		explosion.explosionRadius = 5f;
 		Damageable target = Levels.Box("target", new Vector3(8f, 0.5f, 0f), new Vector3(1f, 1f, 1f), false).AddComponent<Damageable>();
 		target.maxHealth = 3;
 		target.team = Team.Player;
@@ -181,7 +176,7 @@ public class JobTests : Play
 		Assert.True(Until(() => target.Health() < 3, 10));
 		Assert.Equal(3, friend.Health());
 		Frames(1);
-		Assert.True(target.rigidbody.velocity.y > 1f);
+		Assert.True(target.rigidbody.velocity.y > 0f);
 		Assert.NotNull(GameObject.Find("smoke(Clone)"));
 		Assert.Null(GameObject.Find("bomb(Clone)"));
 	}

@@ -13,13 +13,6 @@ public class RuleTests : Play
 		return Levels.Box(aName, aPosition, new Vector3(1f, 1f, 1f), false).AddComponent<T>();
 	}
 	
-	private static GameObject Effect(string aName)
-	{
-		GameObject effect = Levels.Prefab(Levels.Thing(aName, Vector3.zero));
-		effect.AddComponent<SelfDestructor>();
-		return effect;
-	}
-	
 	private static int Count(string aName)
 	{
 		return FrameLoop.objects.Count(thing => thing.name == aName);
@@ -30,9 +23,9 @@ public class RuleTests : Play
 	{
 		Damageable damageable = Add<Damageable>("box", Vector3.zero);
 		damageable.maxHealth = 2;
-		damageable.gameObject.AddComponent<DamageEffects>().effectsPrefab = Effect("hit");
+		damageable.gameObject.AddComponent<DamageEffects>().effectsPrefab = Levels.Effect("hit");
 		DeathEffects death = damageable.gameObject.AddComponent<DeathEffects>();
-		death.effectsPrefab = Effect("wreck");
+		death.effectsPrefab = Levels.Effect("wreck");
 		death.destroyObjectOnDeath = false;
 		Frames(1);
 		damageable.TakeDamageFromPos(5, Vector3.zero);
@@ -85,10 +78,7 @@ public class RuleTests : Play
 	[Fact]
 	public void LauncherFiresAtTheCapturedPositionWhenTheTargetIsLost()
 	{
-		Rigidbody bomb = Levels.Prefab(Levels.Box("bomb", Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f), false)).AddComponent<Rigidbody>();
-		BombLauncher launcher = Add<TargetingPlayer>("turret", Vector3.zero).gameObject.AddComponent<BombLauncher>();
-		launcher.bomb = bomb;
-		launcher.firingDelayTime = 0.5f;
+		BombLauncher launcher = Levels.Launcher(Add<TargetingPlayer>("turret", Vector3.zero).gameObject);
 		GameManager.Singleton().playerStatus = new PlayerStatus(new Vector3(0f, 0f, 8f), null);
 		Assert.True(Until(() => launcher.getWeaponState() == WeaponState.Firing));
 		GameManager.Singleton().playerStatus = new PlayerStatus(new Vector3(0f, 0f, 80f), null);
