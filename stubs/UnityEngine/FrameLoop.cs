@@ -26,12 +26,12 @@ namespace UnityEngine
 			// Quit ends the run.
 			if(Application.hasQuit)
 				return;
-			foreach(Component part in Components<MonoBehaviour>().Where(part => !part.awoken).ToArray())
+			foreach(Component part in Components<MonoBehaviour>().Where(part => !part.awoken))
 			{
 				part.awoken = true;
 				Call(part, "Awake", null);
 			}
-			foreach(Component part in Components<MonoBehaviour>().Where(part => !part.started).ToArray())
+			foreach(Component part in Components<MonoBehaviour>().Where(part => !part.started))
 			{
 				part.started = true;
 				Call(part, "Start", null);
