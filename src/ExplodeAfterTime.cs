@@ -59,23 +59,23 @@ public class ExplodeAfterTime : MonoBehaviour
 			}
 		}
 		
-		//Apply player damage if the player is in the radius (they may not have a rigidbody)
+		//Apply player damage if the player is in the radius (they may not have a collider)
 		if(team != Team.Player)
 		{
 			// The player is checked by stored position against the radius, separately from the
-			// overlap pass above.
+			// overlap pass above, which already damaged a player with a collider.
 			if(Vector3.Distance(GameManager.Singleton().playerStatus.playerPos, transform.position) < explosionRadius)
 			{
 				if(GameManager.Singleton().playerStatus.playerRef)
 				{
 					Damageable playerDamagable = GameManager.Singleton().playerStatus.playerRef.GetComponent<Damageable>();
-					if(playerDamagable)
+					if(playerDamagable && !playerDamagable.collider)
 					{
 						playerDamagable.TakeDamageFromPos(damage, transform.position);
 					}
-					if(playerDamagable.rigidbody)
+					if(playerDamagable && playerDamagable.rigidbody)
 					{
-						Debug.Log("WARNING: ExplodeAfterTime may have double-damaged a player because it has a rigidbody.");
+						Debug.Log("WARNING: ExplodeAfterTime hit a player that has a rigidbody.");
 					}
 				}
 			}

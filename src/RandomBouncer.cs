@@ -17,7 +17,7 @@ public class RandomBouncer : MonoBehaviour
 		Random.seed = gameObject.GetInstanceID();
 		
 		//Stagger bounce logic between certain bounds
-		bounceFreqVariance = 2f * ((Random.value * bounceFreqVariance) - bounceFreqVariance);
+		bounceFreqVariance = (2f * Random.value * bounceFreqVariance) - bounceFreqVariance;
 		
 		//Add it as a variance to the bounce frequency
 		secsBetweenBounces += bounceFreqVariance;

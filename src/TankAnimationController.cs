@@ -31,7 +31,7 @@ public class TankAnimationController : MonoBehaviour
 	/// <summary>
 	/// These hold the last values sent, so a trigger fires only on a change and not every frame.
 	/// </summary>
-	private int lastAnimationDirection = (int)AnimDir.Down;
+	private int lastAnimationDirection = (int)AnimDir.Right;
 
 	private int animationAction = (int)AnimAction.Moving;
 	private int lastAnimationAction = (int)AnimAction.Moving;

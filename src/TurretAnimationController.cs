@@ -21,7 +21,7 @@ public class TurretAnimationController : MonoBehaviour
 	};
 	
 	private int animationDirection = (int)AnimDir.Down;
-	private int lastAnimationDirection = (int)AnimDir.Down;
+	private int lastAnimationDirection = (int)AnimDir.Right;
 	
 	// Initialization
 	void Start ()

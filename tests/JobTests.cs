@@ -144,9 +144,9 @@ public class JobTests : Play
 		Assert.Equal(3, Parameter("turret", "Direction"));
 		Vector3 flight = Find<Rigidbody>("bomb(Clone)").velocity;
 		Assert.True(flight.x < 0f && flight.z > 0f && flight.y > 0f);
-		// The bomb's overlap and its check of the player's published position each take a heart.
+		// The bomb's overlap takes a heart, and its check of the player's published position no other.
 		Assert.True(Until(() => Find<Damageable>("player").Health() < 3));
-		Assert.Equal(1, Find<Damageable>("player").Health());
+		Assert.Equal(2, Find<Damageable>("player").Health());
 	}
 	
 	[Fact]
@@ -167,7 +167,9 @@ public class JobTests : Play
 		Damageable friend = Levels.Box("friend", new Vector3(8f, 0.5f, 1.5f), new Vector3(1f, 1f, 1f), false).AddComponent<Damageable>();
 		friend.maxHealth = 3;
 		friend.team = Team.Monster;
-		GameManager.Singleton().playerStatus = new PlayerStatus(target.transform.position, null);
+		// The published player has no Damageable.
+		PlayerMovementController player = Levels.Prefab(Levels.Thing("player", Vector3.zero)).AddComponent<PlayerMovementController>();
+		GameManager.Singleton().playerStatus = new PlayerStatus(target.transform.position, player);
 		
 		// Cooldown 1.5 s, then the firing delay 0.5 s.
 		Assert.False(Until(() => GameObject.Find("bomb(Clone)") != null, 95));
