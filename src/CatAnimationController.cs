@@ -26,7 +26,7 @@ public class CatAnimationController : MonoBehaviour
 		
 		animator = GetComponent<Animator>();
 		
-		animator.SetInteger("Mood", 0);
+		animator.SetInteger("Mood", (int)AnimMoodState.calm);
 		animator.SetTrigger("TransitionTrigger");
 		
 		// Randomized once per cat so cats calm down at different moments.

@@ -23,8 +23,8 @@ public class SpriteAnimationController : MonoBehaviour
 		
 		animator = GetComponent<Animator>();
 		
-		animator.SetInteger("Action", 0);
-		animator.SetInteger("Direction", 2);
+		animator.SetInteger("Action", (int)AnimAction.Standing);
+		animator.SetInteger("Direction", (int)AnimDir.Down);
 		animator.SetTrigger("TransitionTrigger");
 		
 		// Found on a parent, since this sprite sits on a child of the player.
