@@ -18,9 +18,9 @@ public class PlayerHUD : MonoBehaviour
 		{
 			// Hearts scale with the screen: an 800 px wide screen gives 16 px hearts, with height
 			// following the texture's aspect ratio.
-			float heartWidth = (float)Screen.width / 50f;
-			float heartHeight = ((float)heartWidth / (float)fullHeartTexture.width) *
-								(float)fullHeartTexture.height;
+			float heartWidth = Screen.width / 50f;
+			float heartHeight = (heartWidth / fullHeartTexture.width) *
+								fullHeartTexture.height;
 			
 			int heartsFull = damageable.Health();
 			int maxHearts = damageable.maxHealth;
