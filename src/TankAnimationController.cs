@@ -52,7 +52,7 @@ public class TankAnimationController : MonoBehaviour
 		
 		Vector3 targetDirection = directionController.getTargetDirection();
 		targetDirX = targetDirection.x;
-		targetDirZ = directionController.getTargetDirection().z;
+		targetDirZ = targetDirection.z;
 		
 		// Ties go to the horizontal axis, so (3, 0, -3) gives Right. A zero vector, as before any
 		// target, also gives Right.

@@ -39,7 +39,7 @@ public class TurretAnimationController : MonoBehaviour
 		
 		Vector3 targetDirection = directionController.getTargetDirection();
 		targetDirX = targetDirection.x;
-		targetDirZ = directionController.getTargetDirection().z;
+		targetDirZ = targetDirection.z;
 		
 		// Equal |x| and |z| picks Right or Left. A zero vector gives Right.
 		if ( Mathf.Abs(targetDirX) >= Mathf.Abs (targetDirZ) )
