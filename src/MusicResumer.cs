@@ -6,8 +6,7 @@ public class MusicResumer : MonoBehaviour
 	void Awake ()
 	{
 		// Runs in Awake so playback resumes before other scripts start.
-		float bgmTime = GameManager.Singleton().musicTime;
-		audio.time = bgmTime;
+		audio.time = GameManager.Singleton().musicTime;
 		audio.Play();
 	}
 
